@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Controls;
+using DevExpress.DataAccess.Wizard.Presenters;
+using DevExpress.Mvvm.Native;
+using DevExpress.Xpf.Grid;
+
+namespace DevExpress.Xpf.DataAccess.DataSourceWizard.Native {
+    public class MultiQueryColumnTemplateSelector : DataTemplateSelector {
+        public DataTemplate QueriesCollectionTemplate { get; set; }
+
+        public DataTemplate QueryTemplate { get; set; }
+
+        /// <summary>
+        /// Picks a cell template from the actions the row's MultiQueryItem allows; rows that are
+        /// not MultiQueryItem get no template.
+        /// </summary>
+        public override DataTemplate SelectTemplate(object item, DependencyObject container) {
+            var data = item as EditGridCellData;
+            MultiQueryItem queryItem = MayBe.With(data, x => x.RowData.Row as MultiQueryItem);
+            if(queryItem == null) {
+                return null;
+            }
+            // ManageMultiQuery is checked first, so a row carrying both it and Add/Remove gets the
+            // collection template.
+            if(queryItem.Actions.HasFlag(MultiQueryItemActions.ManageMultiQuery)) {
+                return QueriesCollectionTemplate;
+            }
+            // HasFlag with a combined mask is true only when both Add and Remove are set; a row
+            // with just one of them falls through to the base selector.
+            if(queryItem.Actions.HasFlag(MultiQueryItemActions.Add | MultiQueryItemActions.Remove)) {
+                return QueryTemplate;
+            }
+            return base.SelectTemplate(item, container);
+        }
+    }
+}
