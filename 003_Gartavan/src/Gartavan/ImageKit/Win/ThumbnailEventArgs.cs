@@ -1,7 +1,6 @@
 using System;
 using System.Security.Permissions;
 using System.Drawing;
-using Gartavan.ImageKit.Common;
 
 namespace Gartavan.ImageKit.Win
 {

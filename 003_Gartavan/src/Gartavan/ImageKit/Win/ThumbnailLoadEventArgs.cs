@@ -1,6 +1,5 @@
 using System;
 using System.Security.Permissions;
-using Gartavan.ImageKit.Common;
 
 namespace Gartavan.ImageKit.Win
 {
