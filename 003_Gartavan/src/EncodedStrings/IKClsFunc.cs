@@ -123,12 +123,11 @@ namespace EncodedStrings
         {
             // 1文字目、2文字目
             bool ret = false;
-            // Any path whose second character is not the volume separator returns true before the
-            // drive check. The path must have at least 2 characters, or indexing throws
-            // IndexOutOfRangeException.
+            // Any path whose second character is not the volume separator is no drive root. The
+            // path must have at least 2 characters, or indexing throws IndexOutOfRangeException.
             if( path[1] != Path.VolumeSeparatorChar )
             {
-                return ( true );
+                return ( false );
             }
 
             // ドライブ文字チェック
@@ -428,12 +427,12 @@ namespace EncodedStrings
             }
             int idx = sKey.IndexOf( FileSystemHelper.Delimiter );
             int j = 0, lCount;
-            // Only items followed by ';' are added, so the text after the last delimiter is
-            // dropped. For example, "a;b" adds only "a", while "a;b;" adds both.
-            while( idx != -1 )
+            // As in AddMatchingFiles, the loop runs while a delimiter remains or text is left, so
+            // the last item without a trailing ';' is added too.
+            while( idx != -1 || sKey.Length > 0 )
             {
                 bool isRedundant = false;
-                string fResult = sKey.Substring( 0, idx );
+                string fResult = ( idx != -1 ) ? sKey.Substring( 0, idx ) : sKey;
 
                 // リストを重複するか、調べる
                 lCount = fList.Count;
@@ -455,7 +454,7 @@ namespace EncodedStrings
                     fList.Add( fResult );
                 }
 
-                sKey = sKey.Remove( 0, idx + 1 );
+                sKey = ( idx != -1 ) ? sKey.Remove( 0, idx + 1 ) : "";
                 idx = sKey.IndexOf( FileSystemHelper.Delimiter );
             }
             return ( fList.Count );
