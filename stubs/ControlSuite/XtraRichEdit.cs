@@ -1,10 +1,13 @@
 // Stand-in for the control suite's rich text editor, which no registry serves: a RichTextBox that
 // loads .rtf files as rich text, the paragraphs of .docx files as text, and any other file as
-// plain text.
+// plain text. It draws its zoom itself, by scaling its font and the font sizes in the .rtf file's
+// own text, since Mono's RichTextBox keeps ZoomFactor but does not draw it.
+using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
@@ -13,6 +16,29 @@ namespace DevExpress.XtraRichEdit
 {
     public class RichEditControl : RichTextBox
     {
+        System.Drawing.Font unzoomedFont;
+        string loadedRtf;
+        float zoom = 1f;
+
+        /// <summary>Scales the font that text with no size of its own takes, then sets back the
+        /// .rtf file's own text with each size (\fsN) scaled, so each zoom is worked out from the
+        /// document as loaded. Mono's RTF writer garbles characters past U+00FF, so the control's
+        /// own RTF is not used. The zoom is kept when another document is loaded.</summary>
+        public float Zoom
+        {
+            get { return zoom; }
+            set
+            {
+                zoom = value;
+                unzoomedFont = unzoomedFont ?? Font;
+                Font = new System.Drawing.Font( unzoomedFont.FontFamily, unzoomedFont.Size * zoom, unzoomedFont.Style );
+                if( loadedRtf != null )
+                {
+                    Rtf = Regex.Replace( loadedRtf, @"\\fs(\d+)", m => "\\fs" + Math.Max( 2, (int)Math.Round( int.Parse( m.Groups[ 1 ].Value ) * zoom ) ) );
+                }
+            }
+        }
+
         public Document Document { get; private set; } = new Document();
 
         public bool ShowCaretInReadOnly { get; set; }
@@ -39,6 +65,8 @@ namespace DevExpress.XtraRichEdit
                 Text = File.ReadAllText( fileName );
             }
             Document = new Document();
+            loadedRtf = extension == ".rtf" ? File.ReadAllText( fileName ) : null;
+            Zoom = zoom;
         }
     }
 

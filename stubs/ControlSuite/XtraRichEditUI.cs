@@ -66,7 +66,7 @@ namespace DevExpress.XtraRichEdit.UI
         /// <summary>Keeps the zoom inside the range a RichTextBox takes, 1/64 to 64.</summary>
         void Zoom( float factor )
         {
-            Control.ZoomFactor = Math.Max( 1f / 64, Math.Min( 64f, Control.ZoomFactor * factor ) );
+            Control.Zoom = Math.Max( 1f / 64, Math.Min( 64f, Control.Zoom * factor ) );
         }
     }
 
