@@ -66,7 +66,11 @@ namespace DevExpress.XtraRichEdit
             }
             Document = new Document();
             loadedRtf = extension == ".rtf" ? File.ReadAllText( fileName ) : null;
-            Zoom = zoom;
+            if( zoom != 1f )
+            {
+                // At zoom 1 the document is already drawn as loaded.
+                Zoom = zoom;
+            }
         }
     }
 
