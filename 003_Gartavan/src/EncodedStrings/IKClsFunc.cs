@@ -26,8 +26,9 @@ namespace EncodedStrings
         /// <param name="bConvex">true:凹型 false:凸型</param>
         internal static void DrawBorder3D( Graphics g, Rectangle rect, bool bConvex )
         {
-            // Setting PageUnit to Pixel changes the caller's Graphics, and the old unit is not
-            // restored afterwards; the DrawLine coordinates below are meant as device pixels.
+            // The DrawLine coordinates below are meant as device pixels, so PageUnit is set to
+            // Pixel while drawing and the caller's unit is put back at the end.
+            GraphicsUnit pageUnit = g.PageUnit;
             if( g.PageUnit != GraphicsUnit.Pixel )
             {
                 g.PageUnit = GraphicsUnit.Pixel;	// 念のため一時的にPixelモードにする
@@ -85,6 +86,7 @@ namespace EncodedStrings
                     }
                 }
             }
+            g.PageUnit = pageUnit;
         }
 
         /// <summary>

@@ -95,6 +95,7 @@ namespace EncodedStrings {
 
             this.size = System.Drawing.Size.Empty;
             this.sizes.Clear();
+            this.exists = false;
             this.retry = false;
 
             format = this.DetectFormat(path);
@@ -160,7 +161,11 @@ namespace EncodedStrings {
                 // matches none of the four-byte signatures.
                 stream.Read(header, 0, 4);
             }
-            catch (System.IO.FileNotFoundException) {
+            catch (System.IO.IOException) {
+                format = 0;
+                readOk = false;
+            }
+            catch (System.UnauthorizedAccessException) {
                 format = 0;
                 readOk = false;
             }
@@ -414,15 +419,20 @@ namespace EncodedStrings {
                 }
 
                 // Skips the frame length and sample precision; the frame header stores height
-                // before width.
+                // before width. A short read means the file ended before a whole frame header,
+                // either because the last segment ran past the end or the header is cut off.
                 _ = fileStream.Seek(3L, SeekOrigin.Current);
-                fileStream.Read(buffer, 0, 2);
+                if (fileStream.Read(buffer, 0, 2) < 2) {
+                    return false;
+                }
                 if (BitConverter.IsLittleEndian) {
                     Array.Reverse(buffer);
                 }
 
                 this.size.Height = BitConverter.ToUInt16(buffer, 0);
-                fileStream.Read(buffer, 0, 2);
+                if (fileStream.Read(buffer, 0, 2) < 2) {
+                    return false;
+                }
                 if (BitConverter.IsLittleEndian) {
                     Array.Reverse(buffer);
                 }
@@ -520,10 +530,10 @@ namespace EncodedStrings {
                     return false;
                 }
 
-                // Reads only the low 16 bits of the right and bottom bound values at offsets 16
-                // and 20; the bounds are inclusive, so 0 to 99 gives 100.
-                this.size.Width = BitConverter.ToUInt16(header, 16) + 1;
-                this.size.Height = BitConverter.ToUInt16(header, 20) + 1;
+                // The bounds are left, top, right and bottom at offsets 8 to 20, and inclusive, so
+                // 10 to 109 gives 100.
+                this.size.Width = BitConverter.ToInt32(header, 16) - BitConverter.ToInt32(header, 8) + 1;
+                this.size.Height = BitConverter.ToInt32(header, 20) - BitConverter.ToInt32(header, 12) + 1;
                 info.IsLoad = true;
                 info.Size = this.size;
                 this.sizes.Add(info);
