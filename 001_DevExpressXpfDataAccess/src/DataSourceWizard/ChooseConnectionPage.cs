@@ -38,10 +38,10 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
         public virtual string SelectedConnection { get; set; }
 
         /// <summary>
-        /// This property is not virtual, so replacing it in SetConnections raises no property
+        /// Virtual, so replacing it in SetConnections after the view is bound raises a property
         /// change notification.
         /// </summary>
-        public IEnumerable<string> AvailableConnections { get; protected set; }
+        public virtual IEnumerable<string> AvailableConnections { get; protected set; }
 
         public ChooseConnectionPage(SqlWizardOptions options) {
             this.options = options;

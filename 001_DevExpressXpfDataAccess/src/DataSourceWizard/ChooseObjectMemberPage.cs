@@ -30,7 +30,7 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
 			get { return DataAccessUILocalizerExtensions.GetString(DataAccessUIStringId.WizardPageChooseObjectMember); }
 		}
 
-		[BindableProperty(OnPropertyChangedMethodName = "RaiseChanged")]
+		[BindableProperty(OnPropertyChangedMethodName = "OnResultChanged")]
 		public virtual ObjectMember Result {
 			// While binding to the entire object no member is chosen, so the getter hides the
 			// stored member without clearing it.
@@ -57,11 +57,13 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
 
 		protected void OnResultChanged() {
 			// Choosing a member turns off whole-object binding; clearing it turns binding back on
-			// only when the type is not static.
-			BindToEntireObject = CanBindToEntireObject && Result == null;
+			// only when the type is not static. The stored member is read, as the getter hides it
+			// while binding to the entire object.
+			BindToEntireObject = CanBindToEntireObject && result == null;
 			// A null result leaves the full list visible; a highlighted member switches to the
 			// highlighted list.
-			ShowOnlyHighlighted = Result.Return(x => x.Highlighted, () => false);
+			ShowOnlyHighlighted = result.Return(x => x.Highlighted, () => false);
+			RaiseChanged();
 		}
 
 		#endregion
@@ -79,8 +81,9 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
 			// The filter toggle is offered only when some but not all items are highlighted; with
 			// none or all, both lists would be identical.
 			CanShowOnlyHighlighted = highlightedItems.Any() && highlightedItems.Count != allItems.Count;
-			// The filter starts on only when it is available and the caller asked for it.
-			ShowOnlyHighlighted = CanShowOnlyHighlighted && showAll;
+			// The filter starts on only when it is available and the caller did not ask for all
+			// items.
+			ShowOnlyHighlighted = CanShowOnlyHighlighted && !showAll;
 			RaisePropertyChanged(() => AvailableItems);
 			// Raised after the lists are rebuilt so listeners see the new items.
 			RaiseChanged();

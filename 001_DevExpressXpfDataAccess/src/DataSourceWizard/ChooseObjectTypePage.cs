@@ -58,7 +58,7 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
 			// Requires at least one highlighted item and one that is not, e.g. 3 of 10 enables it,
 			// 0 or 10 of 10 does not.
 			CanShowOnlyHighlighted = highlightedItems.Any() && highlightedItems.Count != allItems.Count;
-			ShowOnlyHighlighted = CanShowOnlyHighlighted && showAll;
+			ShowOnlyHighlighted = CanShowOnlyHighlighted && !showAll;
 			// AvailableItems is computed, so the view must be told it changed after both lists are
 			// replaced.
 			RaisePropertyChanged(() => AvailableItems);

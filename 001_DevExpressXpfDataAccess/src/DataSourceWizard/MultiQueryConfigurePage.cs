@@ -265,6 +265,7 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
 
         void IMultiQueryConfigurePageView.SetEditRelationEnabled(bool enabled) {
             canEditRelations = enabled;
+            RaiseCanExecuteChanged(() => EditRelations());
         }
     }
 }

@@ -59,7 +59,8 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
             // them.
             var type = typeof(Int32);
             var viewModel = new QueryParameterInternal(queryName, defaultName, type, ValueHelper.GetDefaultValue(type));
-            base.Parameters.Add(ParameterViewModel.Create(viewModel, ParameterServiceParameters));
+            // Only queries that are not fixed take new parameters, so the new one is not fixed.
+            base.Parameters.Add(QueryParameterViewModel.Create(viewModel, ParameterServiceParameters, false));
             RaisePropertyChanged(() => Parameters);
         }
         public bool CanAddParameter(string queryName) {

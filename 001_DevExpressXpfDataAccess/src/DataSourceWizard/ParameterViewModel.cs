@@ -125,9 +125,10 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard {
 					object value = null;
 					try {
 						// Evaluation or conversion errors are swallowed; the value then falls back
-						// to the default of the result type.
+						// to the default of the result type. Type is still Expression here, so the
+						// value is converted to the expression's result type.
 						value = ParametersEvaluator.EvaluateExpression(expression, GetSourceParameters());
-						ParametersHelper.TryConvertValue(value, Type, out value);
+						ParametersHelper.TryConvertValue(value, expression.ResultType, out value);
 					} catch(Exception) {
 					}
 					Value = value ?? ParametersHelper.GetDefaultValue(expression.ResultType);

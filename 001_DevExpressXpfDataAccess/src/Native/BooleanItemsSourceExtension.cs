@@ -7,10 +7,10 @@ using DevExpress.DataAccess.Sql;
 namespace DevExpress.Xpf.DataAccess.Native {
     public class BooleanItemsSourceExtension : MarkupExtension {
         /// <summary>
-        /// The attribute only guides serialization; the auto-property itself starts as false, so
-        /// the order is false, true unless FirstValue is set.
+        /// Starts as false, as the attribute tells serialization, so the order is false, true
+        /// unless FirstValue is set.
         /// </summary>
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         public bool FirstValue { get; set; }
 
         public override object ProvideValue(IServiceProvider serviceProvider) {

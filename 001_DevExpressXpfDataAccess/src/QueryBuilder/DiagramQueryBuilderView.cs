@@ -58,6 +58,15 @@ namespace DevExpress.Xpf.DataAccess.QueryBuilder {
 
         protected override void OnQueryBuilderViewModelChanged() {
             base.OnQueryBuilderViewModelChanged();
+            // The old view model's handlers and items go first, so its events no longer reach
+            // this view and its items do not stay beside the new ones.
+            if(subscribedViewModel != null) {
+                subscribedViewModel.Selection.ListChanged -= OnSelectionListChanged;
+                foreach(SelectionItemData itemData in selectionItemsData.ToArray())
+                    RemoveItem2(itemData);
+                Connectors.Clear();
+            }
+            subscribedViewModel = QueryBuilderViewModel;
             if(QueryBuilderViewModel != null) {
                 QueryBuilderViewModel.Selection.ListChanged += OnSelectionListChanged;
                 foreach(SelectionItemData itemData in QueryBuilderViewModel.Selection) {
@@ -85,12 +94,16 @@ namespace DevExpress.Xpf.DataAccess.QueryBuilder {
                 case ListChangedType.Reset:
                     var joinSet = joins[joinList];
                     // Iterate a snapshot because matching connectors are removed from Connectors
-                    // inside the loop.
+                    // inside the loop. A join with several key column pairs has a connector for
+                    // each, so its joins leave the copy only after the loop.
+                    var removedJoins = new List<Join>();
                     foreach(var connector in Connectors.ToArray())
                         if(joinSet.Any(x => Join.EqualityComparer.Equals(x, connector.Join))) {
                             Connectors.Remove(connector);
-                            joinSet.Remove(connector.Join);
+                            removedJoins.Add(connector.Join);
                         }
+                    foreach(var join in removedJoins)
+                        joinSet.Remove(join);
                     break;
             }
         }
@@ -224,6 +237,7 @@ namespace DevExpress.Xpf.DataAccess.QueryBuilder {
 
         readonly Collection<SelectionItemData> selectionItemsData;
         readonly IDictionary<BindingList<Join>, ICollection<Join>> joins;
+        QueryBuilderViewModel subscribedViewModel;
 
         DiagramControl diagramControl;
         static readonly string AggregatedPropertyName;

@@ -13,7 +13,7 @@ using DevExpress.Xpf.Grid;
 namespace DevExpress.Xpf.DataAccess.DataSourceWizard.Native
 {
     /// <summary>
-    /// Rejects an empty grid column name, or a name that equals a name already in Columns. The
+    /// Rejects an empty grid column name, or a new name that equals a name already in Columns. The
     /// comparison is case-sensitive.
     /// </summary>
     public class ExcelColumnNameValidator : Behavior<GridColumn>
@@ -55,8 +55,8 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard.Native
                 return;
             }
             // Columns must be set before validation runs, because a null Columns throws at this
-            // call.
-            if(Columns.Any(x => x.Name == newName))
+            // call. A row keeping its own name is no duplicate, so that name is not looked up.
+            if(newName != (e.Row as FieldInfoViewModel).With(x => x.Name) && Columns.Any(x => x.Name == newName))
             {
                 e.ErrorContent = string.Format(DataAccessUILocalizer.GetString(DataAccessUIStringId.WizardPageConfigureExcelFileColumns_ColumnExist), newName);
                 e.IsValid = false;

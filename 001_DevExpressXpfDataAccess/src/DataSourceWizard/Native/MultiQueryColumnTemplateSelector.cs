@@ -25,9 +25,8 @@ namespace DevExpress.Xpf.DataAccess.DataSourceWizard.Native {
             if(queryItem.Actions.HasFlag(MultiQueryItemActions.ManageMultiQuery)) {
                 return QueriesCollectionTemplate;
             }
-            // HasFlag with a combined mask is true only when both Add and Remove are set; a row
-            // with just one of them falls through to the base selector.
-            if(queryItem.Actions.HasFlag(MultiQueryItemActions.Add | MultiQueryItemActions.Remove)) {
+            // A row with Add, Remove or both gets the query template.
+            if(queryItem.Actions.HasFlag(MultiQueryItemActions.Add) || queryItem.Actions.HasFlag(MultiQueryItemActions.Remove)) {
                 return QueryTemplate;
             }
             return base.SelectTemplate(item, container);

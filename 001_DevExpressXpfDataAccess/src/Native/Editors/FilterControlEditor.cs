@@ -117,8 +117,9 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
             // inserts before the last two, so this order must hold.
             QueryParametersColumn.Add(CreateFilterColumnWithCommand(DataAccessUILocalizer.GetString(DataAccessUIStringId.QueryFilter_AddQueryParameter),
                 null, createQueryParameterCommand));
+            // The "bind to" entry only opens its sub-menu of parameters, so it runs no command.
             QueryParametersColumn.Add(CreateFilterColumnWithCommand(DataAccessUILocalizer.GetString(DataAccessUIStringId.QueryFilter_BindTo), null,
-                createQueryParameterCommand));
+                null));
             // The "add parameter" entry is appended only when both a parameter service and the
             // base column are present.
             if (ParameterService != null && ParametersColumn != null)

@@ -52,6 +52,8 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors
 		{
 			// A null collection leaves PropertyList and validation as they are.
 			if(Properties == null) return;
+			// Rebuilt from scratch, so entries from an earlier value do not stay.
+			PropertyList.Clear();
 			foreach(var prop in Properties)
 				PropertyList.Add(new BoundPropertyData(prop.Name, prop.Type));
 			ValidateAndSet();

@@ -166,10 +166,11 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         }
         protected override void OnCustomItemDragResult(DiagramCustomItemDragResultEventArgs e) {
             base.OnCustomItemDragResult(e);
-            // A single table released where no target accepted it, and not cancelled, is removed.
-            // The cursor is reset first because no further feedback pass will clear it.
+            // The cursor is reset however the drag ends, because no further feedback pass will
+            // clear it. A single table released where no target accepted it, and not cancelled,
+            // is removed.
+            Mouse.OverrideCursor = null;
             if(!e.Canceled && e.Result == DragDropEffects.None && e.Items.Count == 1 && e.Items.Single() is QueryBuilderTableDiagramContainer) {
-                Mouse.OverrideCursor = null;
                 QueryBuilderTableDiagramContainer tableItem = (QueryBuilderTableDiagramContainer)e.Items.Single();
                 // Do runs the action only when View is not null.
                 View.Do(x => x.RemoveTableCommand.Execute(tableItem.Table.Name));

@@ -119,7 +119,8 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
 			foreach(IParameter reportParameter in FiltersView.ExistingParameters)
 				QueryParametersColumn.Add(CreateFilterColumnWithCommand(reportParameter.Name, reportParameter, ReportParameterClickCommand));
 			QueryParametersColumn.Add(CreateFilterColumnWithCommand(DataAccessUILocalizer.GetString(DataAccessUIStringId.QueryFilter_AddQueryParameter), null, createQueryParameterCommand));
-			QueryParametersColumn.Add(CreateFilterColumnWithCommand(DataAccessUILocalizer.GetString(DataAccessUIStringId.QueryFilter_BindTo), null, createQueryParameterCommand));
+			// The "bind to" row only opens its sub-menu of parameters, so it runs no command.
+			QueryParametersColumn.Add(CreateFilterColumnWithCommand(DataAccessUILocalizer.GetString(DataAccessUIStringId.QueryFilter_BindTo), null, null));
 			// The "add report parameter" row is added only when a parameter service and a base
 			// column exist.
 			if(ParameterService != null && ParametersColumn != null)
