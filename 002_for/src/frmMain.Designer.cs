@@ -203,7 +203,7 @@ namespace 워드뷰어for워드
             superToolTip1.Items.Add(toolTipTitleItem1);
             superToolTip1.Items.Add(toolTipItem1);
             this.종료버튼.SuperTip = superToolTip1;
-            this.종료버튼.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem1_ItemClick);
+            this.종료버튼.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.종료버튼_ItemClick);
             // 
             // 정보버튼
             // 
@@ -218,7 +218,7 @@ namespace 워드뷰어for워드
             superToolTip2.Items.Add(toolTipTitleItem2);
             superToolTip2.Items.Add(toolTipItem2);
             this.정보버튼.SuperTip = superToolTip2;
-            this.정보버튼.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem3_ItemClick);
+            this.정보버튼.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.정보버튼_ItemClick);
             // 
             // 도움말버튼
             // 
@@ -233,7 +233,7 @@ namespace 워드뷰어for워드
             superToolTip3.Items.Add(toolTipTitleItem3);
             superToolTip3.Items.Add(toolTipItem3);
             this.도움말버튼.SuperTip = superToolTip3;
-            this.도움말버튼.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem4_ItemClick);
+            this.도움말버튼.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.도움말버튼_ItemClick);
             // 
             // 홈페이지버튼
             // 
@@ -248,7 +248,7 @@ namespace 워드뷰어for워드
             superToolTip4.Items.Add(toolTipTitleItem4);
             superToolTip4.Items.Add(toolTipItem4);
             this.홈페이지버튼.SuperTip = superToolTip4;
-            this.홈페이지버튼.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem2_ItemClick);
+            this.홈페이지버튼.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.홈페이지버튼_ItemClick);
             // 
             // 스위치_간단하게보기아이템
             // 

@@ -37,12 +37,12 @@ namespace 워드뷰어for워드
         {
         }
 
-        private void barButtonItem1_ItemClick(object sender, ItemClickEventArgs e)
+        private void 종료버튼_ItemClick(object sender, ItemClickEventArgs e)
         {
             Application.Exit();
         }
 
-        private void barButtonItem3_ItemClick(object sender, ItemClickEventArgs e)
+        private void 정보버튼_ItemClick(object sender, ItemClickEventArgs e)
         {
             using (frmAbout_Main frmAbout = new frmAbout_Main())
             {
@@ -50,12 +50,12 @@ namespace 워드뷰어for워드
             }
         }
 
-        private void barButtonItem4_ItemClick(object sender, ItemClickEventArgs e)
+        private void 도움말버튼_ItemClick(object sender, ItemClickEventArgs e)
         {
             System.Diagnostics.Process.Start("http://homepage.example/viewer");
         }
 
-        private void barButtonItem2_ItemClick(object sender, ItemClickEventArgs e)
+        private void 홈페이지버튼_ItemClick(object sender, ItemClickEventArgs e)
         {
             Process.Start("http://homepage.example/viewer");
         }
