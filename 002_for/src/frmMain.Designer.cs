@@ -81,9 +81,9 @@ namespace 워드뷰어for워드
             this.확대 = new DevExpress.XtraRichEdit.UI.ZoomRibbonPageGroup();
             this.문서보기 = new DevExpress.XtraRichEdit.UI.DocumentViewsRibbonPageGroup();
             this.보기 = new DevExpress.XtraRichEdit.UI.ShowRibbonPageGroup();
-            this.그룹5 = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
-            this.ribbonPage1 = new DevExpress.XtraBars.Ribbon.RibbonPage();
-            this.그룹6 = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
+            this.프로그램그룹 = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
+            this.도움말메뉴 = new DevExpress.XtraBars.Ribbon.RibbonPage();
+            this.정보그룹 = new DevExpress.XtraBars.Ribbon.RibbonPageGroup();
             this.richEditBarController = new DevExpress.XtraRichEdit.UI.RichEditBarController(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.ribbonControl)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.richEditBarController)).BeginInit();
@@ -162,7 +162,7 @@ namespace 워드뷰어for워드
             this.ribbonControl.Name = "ribbonControl";
             this.ribbonControl.Pages.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPage[] {
             this.파일메뉴,
-            this.ribbonPage1});
+            this.도움말메뉴});
             this.ribbonControl.Size = new System.Drawing.Size(1264, 145);
             // 
             // 파일열기아이템
@@ -464,7 +464,7 @@ namespace 워드뷰어for워드
             this.확대,
             this.문서보기,
             this.보기,
-            this.그룹5});
+            this.프로그램그룹});
             this.파일메뉴.Name = "파일메뉴";
             // 
             // 그룹
@@ -494,25 +494,25 @@ namespace 워드뷰어for워드
             this.보기.ItemLinks.Add(this.보기_세로눈금자버튼);
             this.보기.Name = "보기";
             // 
-            // 그룹5
+            // 프로그램그룹
             // 
-            this.그룹5.ItemLinks.Add(this.홈페이지버튼);
-            this.그룹5.ItemLinks.Add(this.종료버튼);
-            this.그룹5.Name = "그룹5";
+            this.프로그램그룹.ItemLinks.Add(this.홈페이지버튼);
+            this.프로그램그룹.ItemLinks.Add(this.종료버튼);
+            this.프로그램그룹.Name = "프로그램그룹";
             // 
-            // ribbonPage1
+            // 도움말메뉴
             // 
-            this.ribbonPage1.Groups.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPageGroup[] {
-            this.그룹6});
-            this.ribbonPage1.Name = "ribbonPage1";
-            this.ribbonPage1.Text = "도움말";
+            this.도움말메뉴.Groups.AddRange(new DevExpress.XtraBars.Ribbon.RibbonPageGroup[] {
+            this.정보그룹});
+            this.도움말메뉴.Name = "도움말메뉴";
+            this.도움말메뉴.Text = "도움말";
             // 
-            // 그룹6
+            // 정보그룹
             // 
-            this.그룹6.ItemLinks.Add(this.정보버튼);
-            this.그룹6.ItemLinks.Add(this.도움말버튼);
-            this.그룹6.Name = "그룹6";
-            this.그룹6.Text = "정보";
+            this.정보그룹.ItemLinks.Add(this.정보버튼);
+            this.정보그룹.ItemLinks.Add(this.도움말버튼);
+            this.정보그룹.Name = "정보그룹";
+            this.정보그룹.Text = "정보";
             // 
             // richEditBarController
             // 
@@ -594,10 +594,10 @@ namespace 워드뷰어for워드
         private DevExpress.XtraRichEdit.UI.CommonRibbonPageGroup 그룹;
         private DevExpress.XtraRichEdit.UI.RichEditBarController richEditBarController;
         private DevExpress.XtraBars.BarButtonItem 종료버튼;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup 그룹5;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup 프로그램그룹;
         private DevExpress.XtraBars.BarButtonItem 정보버튼;
-        private DevExpress.XtraBars.Ribbon.RibbonPage ribbonPage1;
-        private DevExpress.XtraBars.Ribbon.RibbonPageGroup 그룹6;
+        private DevExpress.XtraBars.Ribbon.RibbonPage 도움말메뉴;
+        private DevExpress.XtraBars.Ribbon.RibbonPageGroup 정보그룹;
         private DevExpress.XtraBars.BarButtonItem 도움말버튼;
         private DevExpress.XtraBars.BarButtonItem 홈페이지버튼;
         private DevExpress.XtraRichEdit.UI.SwitchToSimpleViewItem 스위치_간단하게보기아이템;
