@@ -52,7 +52,7 @@ namespace 워드뷰어for워드
 
         private void 도움말버튼_ItemClick(object sender, ItemClickEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://homepage.example/viewer");
+            Process.Start("http://homepage.example/viewer");
         }
 
         private void 홈페이지버튼_ItemClick(object sender, ItemClickEventArgs e)
@@ -116,9 +116,9 @@ namespace 워드뷰어for워드
             
         }
 
-        void SetPaperKindForDocument(PaperKind PaperKind, int sectionIndex)
+        void SetPaperKindForDocument(PaperKind paperKind, int sectionIndex)
         {
-            리치_문서.Document.Sections[sectionIndex].Page.PaperKind = PaperKind;
+            리치_문서.Document.Sections[sectionIndex].Page.PaperKind = paperKind;
             // Clearing undo keeps the forced A4 change from being undone back to the file's own
             // paper size.
             리치_문서.ClearUndo();
