@@ -29,8 +29,7 @@ namespace EncodedStrings {
         private const int FormatEnhancedMetafile = 8;
         
         /// <summary>
-        /// Key that opens a placeable metafile header; the same literal is also written inline in
-        /// DetectWindowsMetafile and ReadPlaceableMetafile.
+        /// Key that opens a placeable metafile header.
         /// </summary>
         private const uint PlaceableMetafileKey = 0x9AC6CDD7;
         
@@ -100,43 +99,41 @@ namespace EncodedStrings {
 
             format = this.DetectFormat(path);
             switch (format) {
-                // The case labels are the raw values of the Format constants above, so renumbering
-                // a constant will not change this switch.
-                case 1:
+                case FormatBitmap:
                     result = this.ReadBitmap(path);
                     break;
-                case 2:
+                case FormatJpeg:
                     result = this.ReadJpeg(path);
                     break;
                 // A GIF passes with Size left empty and Retry set; ReadGif is not called from
                 // here.
-                case 3:
+                case FormatGif:
                     result = true;
                     this.retry = true;
                     break;
-                case 5:
+                case FormatPng:
                     result = this.ReadPng(path);
                     break;
-                case 4:
+                case FormatTiff:
                     result = this.ReadTiff(path);
                     break;
                 // A plain Windows metafile carries no pixel size in its header, so it passes with
                 // Size left empty.
-                case 6:
+                case FormatMetafile:
                     result = true;
                     break;
                     
-                case 7:
+                case FormatPlaceableMetafile:
                     result = this.ReadPlaceableMetafile(path);
                     break;
-                case 8:
+                case FormatEnhancedMetafile:
                     result = this.ReadEnhancedMetafile(path);
                     break;
             }
 
             // Any other format that reports success but left Size at 0 x 0 is treated as a
             // failure.
-            if (result && !this.retry && format != 6 && this.size == System.Drawing.Size.Empty) {
+            if (result && !this.retry && format != FormatMetafile && this.size == System.Drawing.Size.Empty) {
                 result = false;
             }
             return result;
@@ -186,36 +183,36 @@ namespace EncodedStrings {
             // Bytes 66 77, 255 216, 71 73 and 137 80 78 71 are the ASCII or fixed signatures of
             // BMP, JPEG, GIF and PNG.
             if (header[0] == 66 && header[1] == 77) {
-                return 1;
+                return FormatBitmap;
             }
             if (((header[0] == 255) && (header[1] == 216))) {
-                return 2;
+                return FormatJpeg;
             }
             if ((header[0] == 71) && (header[1] == 73)) {
-                return 3;
+                return FormatGif;
             }
             // TIFF opens with "II" then 42 as a little-endian word, or "MM" then 42 as a
             // big-endian word.
             if ((((header[0] == 73) && (header[1] == 73)) && (header[2] == 42)) && (header[3] == 0)) {
-                return 4;
+                return FormatTiff;
             }
             if ((((header[0] == 77) && (header[1] == 77)) && (header[2] == 0)) && (header[3] == 42)) {
-                return 4;
+                return FormatTiff;
             }
             if ((((header[0] == 137) && (header[1] == 80)) && (header[2] == 78)) && (header[3] == 71)) {
-                return 5;
+                return FormatPng;
             }
             // Metafiles have no short leading signature, so each header layout is checked by
             // reopening the file.
             format = this.DetectMetafileFormat(path);
             if (format == 1) {
-                return 6;
+                return FormatMetafile;
             }
             if (format == 2) {
-                return 7;
+                return FormatPlaceableMetafile;
             }
             if (format == 3) {
-                return 8;
+                return FormatEnhancedMetafile;
             }
             return 0;
         }
@@ -266,7 +263,7 @@ namespace EncodedStrings {
                 var reserved = BitConverter.ToUInt32(buffer, 16);
                 // Placeable header: 32-bit key, zero handle word and a zero reserved field at
                 // offset 16.
-                if (key == 0x9AC6CDD7 && handle == 0 && reserved == 0) {
+                if (key == PlaceableMetafileKey && handle == 0 && reserved == 0) {
                     return 2;
                 }
             }
@@ -486,7 +483,7 @@ namespace EncodedStrings {
                 fileStream.Read(header, 0, 22);
                 var key = BitConverter.ToUInt32(header, 0);
                 var checksum = BitConverter.ToUInt16(header, 20);
-                if ((key != 0x9AC6CDD7) || (ComputeChecksum(header) != checksum)) {
+                if ((key != PlaceableMetafileKey) || (ComputeChecksum(header) != checksum)) {
                     return false;
                 }
 
