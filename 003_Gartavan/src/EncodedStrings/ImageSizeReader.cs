@@ -315,7 +315,7 @@ namespace EncodedStrings {
 
                 ImageInfo info = new ImageInfo();
                 using FileStream fileStream = new(path, FileMode.Open, FileAccess.Read);
-                var buffer = new byte[0x12 + 1];
+                var buffer = new byte[19];
                 fileStream.Read(buffer, 0, 0x12);
                 var signature = Encoding.Default.GetString(buffer, 0, 2);
                 if (signature != StringTable.DecodeStringAt16()) {
@@ -369,7 +369,7 @@ namespace EncodedStrings {
 
                 ImageInfo info = new ImageInfo();
                 using FileStream fileStream = new(path, FileMode.Open, FileAccess.Read);
-                var buffer = new byte[0x1 + 1];
+                var buffer = new byte[2];
                 fileStream.Read(buffer, 0, 2);
                 // JPEG stores words big-endian, so on little-endian hosts the two bytes are
                 // swapped before conversion.
@@ -479,7 +479,7 @@ namespace EncodedStrings {
 
                 ImageInfo info = new ImageInfo();
                 using FileStream fileStream = new(path, FileMode.Open, FileAccess.Read);
-                var header = new byte[0x16 + 1];
+                var header = new byte[23];
                 fileStream.Read(header, 0, 22);
                 var key = BitConverter.ToUInt32(header, 0);
                 var checksum = BitConverter.ToUInt16(header, 20);
@@ -519,7 +519,7 @@ namespace EncodedStrings {
 
                 ImageInfo info = new ImageInfo();
                 using FileStream fileStream = new(path, FileMode.Open, FileAccess.Read);
-                var header = new byte[0x2B + 1];
+                var header = new byte[44];
                 fileStream.Read(header, 0, 44);
                 var recordType = BitConverter.ToUInt32(header, 0);
                 var signature = Encoding.Default.GetString(header, 40, 4);
@@ -562,7 +562,7 @@ namespace EncodedStrings {
 
                 ImageInfo info = new ImageInfo();
                 using FileStream fileStream = new(path, FileMode.Open, FileAccess.Read);
-                var header = new byte[9 + 1];
+                var header = new byte[10];
                 fileStream.Read(header, 0, 10);
                 var text = Encoding.Default.GetString(header, 0, 3);
                 if (text != StringTable.DecodeStringAt392()) {
@@ -606,7 +606,7 @@ namespace EncodedStrings {
 
                 ImageInfo info = new ImageInfo();
                 using FileStream fileStream = new(path, FileMode.Open, FileAccess.Read);
-                var buffer = new byte[15 + 1];
+                var buffer = new byte[16];
                 fileStream.Read(buffer, 0, 8);
                 // Compares the five signature bytes after 0x89 as text, and the last two as one
                 // big-endian word.
@@ -663,7 +663,7 @@ namespace EncodedStrings {
 
                 ImageInfo info = new ImageInfo();
                 using FileStream fileStream = new(path, FileMode.Open, FileAccess.Read);
-                var buffer = new byte[11 + 1];
+                var buffer = new byte[12];
                 fileStream.Read(buffer, 0, 8);
                 var byteOrder = BitConverter.ToUInt32(buffer, 0);
                 var bigEndian = false;
@@ -732,8 +732,7 @@ namespace EncodedStrings {
                     // ImageInfo is a struct, so Add stores a copy; the fields are then reset so
                     // the next page starts empty.
                     info.Size = this.size;
-                    var imageSizes = this.sizes;
-                    imageSizes.Add(info);
+                    this.sizes.Add(info);
                     this.size = System.Drawing.Size.Empty;
                     info.IsLoad = false;
                     // The 4-byte offset of the next directory follows the entries; a short read
