@@ -63,14 +63,14 @@ namespace DevExpress.Xpf.DataAccess.QueryBuilder {
             if(subscribedViewModel != null) {
                 subscribedViewModel.Selection.ListChanged -= OnSelectionListChanged;
                 foreach(SelectionItemData itemData in selectionItemsData.ToArray())
-                    RemoveItem2(itemData);
+                    RemoveItem(itemData);
                 Connectors.Clear();
             }
             subscribedViewModel = QueryBuilderViewModel;
             if(QueryBuilderViewModel != null) {
                 QueryBuilderViewModel.Selection.ListChanged += OnSelectionListChanged;
                 foreach(SelectionItemData itemData in QueryBuilderViewModel.Selection) {
-                    AddItem2(itemData);
+                    AddItem(itemData);
                     foreach(var join in itemData.JoinedTo) AddConnectors(join);
                 }
             }
@@ -80,10 +80,10 @@ namespace DevExpress.Xpf.DataAccess.QueryBuilder {
             var joinList = (BindingList<Join>)sender;
             // Each JoinedTo list belongs to exactly one tracked column; Single throws if the list
             // is not tracked, so the subscription must be dropped when the column leaves.
-            QueryBuilderColumn oldItem = FindColumnBySelectionItemData(selectionItemsData.Single(x => x.JoinedTo == joinList));
+            QueryBuilderColumn column = FindColumnBySelectionItemData(selectionItemsData.Single(x => x.JoinedTo == joinList));
             // The column's ForeignKey state depends on its joins, so it is refreshed before the
             // connector collection is touched.
-            oldItem.RaisePropertyChanged(x => x.ForeignKey);
+            column.RaisePropertyChanged(x => x.ForeignKey);
             switch(e.ListChangedType) {
                 case ListChangedType.ItemAdded:
                     AddConnectors(joinList[e.NewIndex]);
@@ -111,12 +111,12 @@ namespace DevExpress.Xpf.DataAccess.QueryBuilder {
         void OnSelectionListChanged(object sender, ListChangedEventArgs e) {
             switch (e.ListChangedType) {
                 case ListChangedType.ItemAdded:
-                    AddItem2(QueryBuilderViewModel.Selection[e.NewIndex]);
+                    AddItem(QueryBuilderViewModel.Selection[e.NewIndex]);
                     break;
                 case ListChangedType.ItemDeleted:
                     // Deleted entries are no longer in Selection, so the mirror list is indexed
                     // instead; this relies on it staying in the same order as Selection.
-                    RemoveItem2(selectionItemsData[e.NewIndex]);
+                    RemoveItem(selectionItemsData[e.NewIndex]);
                     break;
             }
         }
@@ -131,7 +131,7 @@ namespace DevExpress.Xpf.DataAccess.QueryBuilder {
         /// Parent -1 marks a table; any other value is the Id of the table that owns this column,
         /// and that table must already be in Items or Single throws.
         /// </summary>
-        void AddItem2(SelectionItemData item) {
+        void AddItem(SelectionItemData item) {
             SubscribeOnSelectionItemData(item);
             // Added in Selection order so that indexes from ItemDeleted events line up with this
             // list.
@@ -146,7 +146,7 @@ namespace DevExpress.Xpf.DataAccess.QueryBuilder {
             }
         }
 
-        void RemoveItem2(SelectionItemData item) {
+        void RemoveItem(SelectionItemData item) {
             UnsubscribeFromSelectionItemData(item);
             selectionItemsData.Remove(item);
             // Removing a table does not remove its column entries from Items' tables or any
