@@ -36,21 +36,19 @@ namespace DevExpress.Xpf.DataAccess.Native {
                 {
                     // The message appears only when a service is given; null is returned either
                     // way.
-                    MayBe.Do<IMessageBoxService>(messageBoxService, delegate (IMessageBoxService x) {
-                        OnError(x, DataAccessUILocalizer.GetString(DataAccessUIStringId.MessageMissingConnection));
-                    });
+                    messageBoxService.Do(x => OnError(x, DataAccessUILocalizer.GetString(DataAccessUIStringId.MessageMissingConnection)));
                     return null;
                 }
                 return dataSource.Connection;
             }
             catch (InvalidOperationException e)
             {
-                MayBe.Do<IMessageBoxService>(messageBoxService, x => OnError(x, e.Message));
+                messageBoxService.Do(x => OnError(x, e.Message));
                 return null;
             }
             catch (ArgumentException e)
             {
-                MayBe.Do<IMessageBoxService>(messageBoxService, x => OnError(x, e.Message));
+                messageBoxService.Do(x => OnError(x, e.Message));
                 return null;
             }
         }

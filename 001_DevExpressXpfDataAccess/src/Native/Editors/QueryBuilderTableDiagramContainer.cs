@@ -1,7 +1,6 @@
 namespace DevExpress.Xpf.DataAccess.Native.Editors {
     using System;
     using System.Drawing;
-    using System.Linq.Expressions;
     using DevExpress.DataAccess.Native.Sql.QueryBuilder;
     using DevExpress.DataAccess.UI.Localization;
     using DevExpress.Diagram.Core;
@@ -41,7 +40,7 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
             {
                 return;
             }
-            MayBe.Do<QueryBuilderTable>((base.DataContext as QueryBuilderTable), delegate (QueryBuilderTable table) {
+            Table.Do(table => {
                 try
                 {
                     // The setter may reject the name. Its exception message is shown as a warning,
@@ -50,12 +49,12 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
                 }
                 catch (Exception exception)
                 {
-                    MayBe.Do<IMessageBoxAccessor>(MayBe.With<IQueryBuilderUI, IMessageBoxAccessor>(MayBe.With<DiagramQueryBuilderView, IQueryBuilderUI>(MayBe.With<QueryBuilderDiagramControl, DiagramQueryBuilderView>(this.GetDiagram(), x => x.View), x => x.QueryBuilderUI), x => x.MessageBoxAccessor), accessor => accessor.DoWithService(dialog => dialog.ShowMessage(exception.Message, DataAccessUILocalizer.GetString(DataAccessUIStringId.MessageBoxWarningTitle), MessageButton.OK, MessageIcon.Warning)));
+                    GetDiagram().With(x => x.View).With(x => x.QueryBuilderUI).With(x => x.MessageBoxAccessor).Do(accessor => accessor.DoWithService(dialog => dialog.ShowMessage(exception.Message, DataAccessUILocalizer.GetString(DataAccessUIStringId.MessageBoxWarningTitle), MessageButton.OK, MessageIcon.Warning)));
                     return;
                 }
                 // Raised only after a successful assignment, so bindings to Name refresh only when
                 // the name really changed.
-                table.RaisePropertyChanged<QueryBuilderTable, string>((Expression<Func<QueryBuilderTable, string>>) (x => x.Name));
+                table.RaisePropertyChanged(x => x.Name);
             });
         }
 
@@ -71,7 +70,7 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         protected override void OnBoundsChanged(DiagramItemBoundsChangedEventArgs e)
         {
             base.OnBoundsChanged(e);
-            SelectionItemData selectionItemData = MayBe.With<QueryBuilderTable, SelectionItemData>((base.DataContext as QueryBuilderTable), x => x.TableItemData);
+            SelectionItemData selectionItemData = Table.With(x => x.TableItemData);
             if (this.allowChangeInSelectionItemData && (selectionItemData != null))
             {
                 // WPF doubles are narrowed to float. For example, 120.5 becomes 120.5f, while very
