@@ -17,15 +17,13 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         protected override void OnAttached()
         {
             base.OnAttached();
-            base.AssociatedObject.CustomColumnDisplayText += new CustomColumnDisplayTextEventHandler(this.QueryGridCustomColumnDisplayText);
+            AssociatedObject.CustomColumnDisplayText += QueryGridCustomColumnDisplayText;
         }
 
         protected override void OnDetaching()
         {
             base.OnDetaching();
-            // A new delegate with the same target and method compares equal, so this removes the
-            // handler added in OnAttached.
-            base.AssociatedObject.CustomColumnDisplayText -= new CustomColumnDisplayTextEventHandler(this.QueryGridCustomColumnDisplayText);
+            AssociatedObject.CustomColumnDisplayText -= QueryGridCustomColumnDisplayText;
         }
 
         private void QueryGridCustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)

@@ -15,13 +15,13 @@ namespace DevExpress.Xpf.DataAccess.Native.Editors {
         protected override void OnAttached()
         {
             base.OnAttached();
-            base.AssociatedObject.ShowingEditor += new ShowingEditorEventHandler(this.OnShowingEditor);
+            AssociatedObject.ShowingEditor += OnShowingEditor;
         }
 
         protected override void OnDetaching()
         {
             base.OnDetaching();
-            base.AssociatedObject.ShowingEditor -= new ShowingEditorEventHandler(this.OnShowingEditor);
+            AssociatedObject.ShowingEditor -= OnShowingEditor;
         }
 
         private void OnShowingEditor(object sender, ShowingEditorEventArgs e)
